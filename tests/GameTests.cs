@@ -59,6 +59,7 @@ public class PlayerMovementTests
         Frames(player, 2, KeyCode.Space);
         Assert.True(body.Velocity.y < 0);
 
+        Frames(player, 2, KeyCode.RightArrow);
         body.DisableControl();
         float x = body.Position.x;
         Frames(player, 5, KeyCode.RightArrow);
@@ -131,7 +132,8 @@ public class AgentTests
         float reward = agent.GetCumulativeReward();
         Assert.True(reward > 0);
         Run(player, 10, 1, 1);
-        Assert.True(agent.GetCumulativeReward() > reward);
+        // Nearer the checkpoint, each step earns more.
+        Assert.True(agent.GetCumulativeReward() - reward > 2 * reward);
     }
 
     [Fact]
