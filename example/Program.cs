@@ -29,9 +29,6 @@ for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
         Input.SetHeldKeys(words.Select(Enum.Parse<KeyCode>).ToArray());
     }
     Host.Frame(player);
-    Console.WriteLine($"frame {frame}: position {body.Position}, leg {body.LegLength:F2}, grounded {body.IsGrounded}, lap {racer.GetCurrentLap()}, race time {racer.GetRaceTime():F2}");
-    if (agentMode)
-    {
-        Console.WriteLine($"  observations [{string.Join(", ", sensor.Observations.Select(o => o.ToString("F2")))}], reward {agent.GetCumulativeReward():F4}, episodes {agent.CompletedEpisodes}, last episode reward {agent.LastEpisodeReward:F4}");
-    }
+    string agentPart = agentMode ? $", observations [{string.Join(", ", sensor.Observations.Select(o => o.ToString("F2")))}], reward {agent.GetCumulativeReward():F4}, episodes {agent.CompletedEpisodes}, last episode reward {agent.LastEpisodeReward:F4}" : "";
+    Console.WriteLine($"frame {frame}: position {body.Position}, leg {body.LegLength:F2}, grounded {body.IsGrounded}, lap {racer.GetCurrentLap()}, race time {racer.GetRaceTime():F2}{agentPart}");
 }
