@@ -129,11 +129,12 @@ public class AgentTests
         var agent = Run(player, 10, 1, 1);
         Assert.True(body.Position.x > 0.5f);
         Assert.True(body.LegLength > body.minLegLength);
+        Assert.True(agent.GetCumulativeReward() > 0);
+        // Standing still after progress earns nothing more.
+        Run(player, 1, 0, 0);
         float reward = agent.GetCumulativeReward();
-        Assert.True(reward > 0);
-        Run(player, 10, 1, 1);
-        // Nearer the checkpoint, each step earns more.
-        Assert.True(agent.GetCumulativeReward() - reward > 2 * reward);
+        Run(player, 10, 0, 0);
+        Assert.Equal(reward, agent.GetCumulativeReward());
     }
 
     [Fact]
@@ -146,6 +147,8 @@ public class AgentTests
         Assert.InRange(agent.LastEpisodeReward, agent.rewardOnCheckpoint, agent.rewardOnCheckpoint + 0.1f);
         Assert.Equal(0, agent.GetCumulativeReward());
         Assert.Equal(0, body.Position.x);
+        Run(player, 1, 0, 0);
+        Assert.Equal(0, agent.GetCumulativeReward(), 4);
         Assert.Empty(player.GetComponent<Racer>().GetLapTimes());
 
         Run(player, 200, -1, 0);

@@ -80,6 +80,7 @@ namespace GameSystems.Player.Agents
             // Both deltas are zero and the rotation delta is the identity, so the pose set just
             // above is kept as it stands.
             player.ForceMove(Vector3.zero, Quaternion.identity);
+            lastDist = startDist;
             trackManager.RestartRace();
         }
 
@@ -187,10 +188,8 @@ namespace GameSystems.Player.Agents
 
             float currDist = Mathf.Abs(Vector2.Distance(this.transform.position, trackManager.checkpoints[1].transform.position));
 
-            // This rewards the total progress made since the start, not the change since the last
-            // step. At startDist 20 and currDist 15 each action earns 0.0006, and standing behind
-            // the start is penalised.
-            AddReward((startDist - currDist) * 0.00012f);
+            // Rewards the progress made since the last action; moving away is penalised.
+            AddReward((lastDist - currDist) * 0.00012f);
             lastDist = currDist;
 
         }
