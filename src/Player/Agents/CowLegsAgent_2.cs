@@ -175,7 +175,6 @@ namespace GameSystems.Player.Agents
 
                 }
 
-                float normalized = (dist / raycastDistance);
                 // A hit closer than 0.1 units costs 0.0002 per ray on every action, so being
                 // pressed against several obstacles adds up.
                 if(dist < .1f)
